@@ -317,7 +317,7 @@ namespace UnityEngine
 		DontRequireReceiver
 	}
 
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
 	{
 		public HeaderAttribute(string header)

@@ -1,5 +1,4 @@
 // Drives the game's scripts through the stand-in's player loop, set up as the example sets them up.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using PlayFab;
