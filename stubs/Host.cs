@@ -45,7 +45,7 @@ namespace UnityEngine
 
 				if (Send(behaviour, "Start") is IEnumerator routine)
 				{
-					StartCoroutine(routine);
+					behaviour.StartCoroutine(routine);
 				}
 			}
 
