@@ -101,7 +101,7 @@ public class LoadMainLoop : MonoBehaviour
 		Application.backgroundLoadingPriority = ThreadPriority.High;
 		
 		Application.targetFrameRate = -1;
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		Screen.autorotateToPortrait = false;
 		Screen.autorotateToPortraitUpsideDown = false;
 		Screen.autorotateToLandscapeLeft = true;

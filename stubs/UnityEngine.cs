@@ -398,6 +398,11 @@ namespace UnityEngine
 		public static bool fullScreen;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public enum DeviceType
 	{
 		Handheld,

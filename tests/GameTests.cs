@@ -146,7 +146,7 @@ public class GameTests
 
 		Assert.Equal(ThreadPriority.High, Application.backgroundLoadingPriority);
 		Assert.Equal(-1, Application.targetFrameRate);
-		Assert.Equal(-1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.False(Screen.autorotateToPortrait || Screen.autorotateToPortraitUpsideDown || Screen.autorotateToLandscapeRight);
 		Assert.True(Screen.autorotateToLandscapeLeft);
 		Assert.True(loader.MobileVersion);
