@@ -16,7 +16,7 @@ public static class Program
 
 		Host.RunFrame();
 
-		foreach (string flag in new[] { "MobileVersion", "TVVersion", "Win10PCVersion", "Win10MobileVersion", "AndroidTVVersion", "AmazonTVVersion" })
+		foreach (string flag in World.PlatformFlags)
 		{
 			Console.WriteLine(flag + ": " + typeof(LoadMainLoop).GetField(flag).GetValue(loader));
 		}

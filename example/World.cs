@@ -6,6 +6,8 @@ using UnityEngine;
 
 public static class World
 {
+	public static readonly string[] PlatformFlags = { "MobileVersion", "TVVersion", "Win10PCVersion", "Win10MobileVersion", "AndroidTVVersion", "AmazonTVVersion" };
+
 	public static readonly string[] LightmapGroups = { "RockFaceSmushedMaster", "Roots_MasterLOD0", "Boulder_AMaster", "Boulder_BMaster", "Boulder_CMaster" };
 
 	// Each flag names a public bool field of LoadMainLoop that is set true, as a build's Inspector would.

@@ -171,8 +171,7 @@ public class GameTests
 		LoadMainLoop loader = World.Loader(flags.Split(' '));
 		Host.RunFrame();
 
-		List<string> platform = new[] { "MobileVersion", "TVVersion", "Win10PCVersion", "Win10MobileVersion", "AndroidTVVersion", "AmazonTVVersion" }
-			.Where(flag => (bool)typeof(LoadMainLoop).GetField(flag).GetValue(loader)).ToList();
+		List<string> platform = World.PlatformFlags.Where(flag => (bool)typeof(LoadMainLoop).GetField(flag).GetValue(loader)).ToList();
 
 		if (Screen.autorotateToLandscapeRight)
 		{
